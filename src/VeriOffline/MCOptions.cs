@@ -328,6 +328,7 @@ namespace MCPellefen2
 			classVcHookDll.vcSetOpsInSingleSetup(checkBoxOpsInSingleSetup.Checked ? 1 : 0);
 
 			//destroy this dialog box and dispose it
+			Close();
 			Dispose(true);
 		}
 
