@@ -309,7 +309,7 @@ namespace TorveVia
             toolTip1.SetToolTip(this.buttonBrowseSetupTemplate, SetupTemplate.ToString());
             classVcHookDll.vcGetNativeText("mcTooltipUseTools:Use Tools Tooltip", SetupTemplate);
             toolTip1.SetToolTip(this.checkBoxUseTools, SetupTemplate.ToString());
-            classVcHookDll.vcGetNativeText("mcTooltipUseViews:Use Tools Tooltip", SetupTemplate);
+            classVcHookDll.vcGetNativeText("mcTooltipUseViews:Use Views Tooltip", SetupTemplate);
             toolTip1.SetToolTip(this.checkBoxUseViews, SetupTemplate.ToString());
 
             classVcHookDll.vcGetNativeText("mcTooltipStockSTLFile:Stock STL File Tooltip", SetupTemplate);
@@ -1250,7 +1250,7 @@ namespace TorveVia
             StringBuilder filter = new StringBuilder(1024);
             classVcHookDll.vcGetNativeText("mcSTLFileFilter:STL Files (*.stl)|*.stl|All Files (*.*)|*.*", filter);
             openFileDialog1.Filter = filter.ToString();
-            classVcHookDll.vcGetNativeText("mcSelectFixtureSTLFile:Select a Stock STL File", filter);
+            classVcHookDll.vcGetNativeText("mcSelectFixtureSTLFile:Select a Fixture STL File", filter);
             openFileDialog1.Title = filter.ToString();
             openFileDialog1.FileName = textBoxFixtureSTLFile.Text;
             openFileDialog1.InitialDirectory = textBoxOutputDirectory.Text;
@@ -1406,9 +1406,11 @@ namespace TorveVia
         private void buttonRemove_Click(object sender, System.EventArgs e)
         {
             int index;
-            while ((index = this.listBoxNCProgramFiles.SelectedIndex) >= 0)
+            int[] selected = new int[this.listBoxNCProgramFiles.SelectedIndices.Count];
+            this.listBoxNCProgramFiles.SelectedIndices.CopyTo(selected, 0);
+            for (index = selected.Length - 1; index >= 0; index--)
             {
-                this.listBoxNCProgramFiles.Items.RemoveAt(index);
+                this.listBoxNCProgramFiles.Items.RemoveAt(selected[index]);
             }
         }
 
