@@ -26,6 +26,29 @@ namespace PellefenTests
 		}
 
 		[Fact]
+		public void APartWithoutMachineGroupsIsToldAndTheDialogStillOpens()
+		{
+			string part = Path.Combine(WorkDir, "empty.part");
+			File.WriteAllText(part, "plane Top\n");
+			string message = null;
+			int groups = -1;
+			MC_RETURN result = Dialogs.RunOn(part,
+				m =>
+				{
+					message = Dialogs.Get<string>(m, "msgbox_text");
+					m.Close();
+				},
+				f =>
+				{
+					groups = Dialogs.Get<ListBox>(f, "listBoxOperations").Items.Count;
+					Dialogs.Click(f, "buttonCancel");
+				});
+			Assert.Equal(MC_RETURN.MC_NOERROR, result);
+			Assert.Equal("The part has no machine groups.", message);
+			Assert.Equal(0, groups);
+		}
+
+		[Fact]
 		public void ResourceFileTextReplacesTheDefault()
 		{
 			File.WriteAllText(TextFile, "mcDialogTitle:Interface PELLEFEN\nmcOK:Valider\n");

@@ -221,7 +221,7 @@ static int vcMessage(char *msg, const char *keyText, const char *about)
 	char text[VC_MAXSTR];
 
 	vcText(keyText, text);
-	snprintf(msg, VC_MAXSTR, "%s %s", text, about);
+	snprintf(msg, VC_MAXSTR, "%s%s%s", text, about[0] ? " " : "", about);
 	return 1;
 }
 
