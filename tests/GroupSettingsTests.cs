@@ -62,6 +62,11 @@ namespace PellefenTests
 			return items;
 		}
 
+		static string Lists(Form f)
+		{
+			return Items(f, "comboBoxProgramZeroFrom") + Items(f, "comboBoxAttachComponentName") + Items(f, "comboBoxProgramZeroTo");
+		}
+
 		[Fact]
 		public void SetupTemplateFillsTheListsAndEnablesUseToolsAndViews()
 		{
@@ -81,19 +86,17 @@ namespace PellefenTests
 				},
 				f =>
 				{
-					shown[1] = Items(f, "comboBoxProgramZeroFrom") + Items(f, "comboBoxAttachComponentName") + Items(f, "comboBoxProgramZeroTo")
-						+ Dialogs.Get<CheckBox>(f, "checkBoxUseTools").Enabled + Dialogs.Get<CheckBox>(f, "checkBoxUseViews").Enabled;
+					shown[1] = Lists(f) + Dialogs.Get<CheckBox>(f, "checkBoxUseTools").Enabled + Dialogs.Get<CheckBox>(f, "checkBoxUseViews").Enabled;
 					Dialogs.Choose(f, 1);
 				},
 				f =>
 				{
-					Assert.Equal("", Items(f, "comboBoxProgramZeroFrom") + Items(f, "comboBoxAttachComponentName") + Items(f, "comboBoxProgramZeroTo"));
+					Assert.Equal("", Lists(f));
 					Dialogs.Choose(f, 0);
 				},
 				f =>
 				{
-					shown[0] = Items(f, "comboBoxProgramZeroFrom") + Items(f, "comboBoxAttachComponentName") + Items(f, "comboBoxProgramZeroTo")
-						+ Dialogs.Get<CheckBox>(f, "checkBoxUseTools").Enabled + Dialogs.Get<CheckBox>(f, "checkBoxUseViews").Enabled;
+					shown[0] = Lists(f) + Dialogs.Get<CheckBox>(f, "checkBoxUseTools").Enabled + Dialogs.Get<CheckBox>(f, "checkBoxUseViews").Enabled;
 					Dialogs.Click(f, "buttonCancel");
 				});
 			Assert.Equal("Base;Fixture;Stock;Fixture;Stock;G54;Work Zero;TrueTrue", shown[0]);

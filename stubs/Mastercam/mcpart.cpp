@@ -54,8 +54,8 @@ extern "C" int mcOpenPart(const char *path)
 	return 1;
 }
 
-/* the name of machine group idx: 1, or 0 when the part has no such group */
-extern "C" int mcGetMachineGroup(int idx, char *buf, int maxlen)
+/* the value of the idx-th entry with the key wanted: 1, or 0 when there is none */
+static int mcFindEntry(const char *wanted, int idx, char *buf, int maxlen)
 {
 	FILE *fp = fopen(mcPartPath, "r");
 	char *key, *value;
@@ -65,7 +65,7 @@ extern "C" int mcGetMachineGroup(int idx, char *buf, int maxlen)
 		return 0;
 	while (!found && mcNextEntry(fp, &key, &value))
 	{
-		if (strcmp(key, "group") == 0 && idx-- == 0)
+		if (strcmp(key, wanted) == 0 && idx-- == 0)
 		{
 			mcCopy(buf, maxlen, value);
 			found = 1;
@@ -73,6 +73,12 @@ extern "C" int mcGetMachineGroup(int idx, char *buf, int maxlen)
 	}
 	fclose(fp);
 	return found;
+}
+
+/* the name of machine group idx: 1, or 0 when the part has no such group */
+extern "C" int mcGetMachineGroup(int idx, char *buf, int maxlen)
+{
+	return mcFindEntry("group", idx, buf, maxlen);
 }
 
 /* writes the group's NCI to path, one line an operation, all of them or only
@@ -109,20 +115,5 @@ extern "C" int mcWriteGroupNCI(const char *group, int selectedOnly, const char *
 /* the plane picker: 1 with the picked plane's name, 0 when nothing was picked */
 extern "C" int mcPickPlane(char *buf, int maxlen)
 {
-	FILE *fp = fopen(mcPartPath, "r");
-	char *key, *value;
-	int picked = 0;
-
-	if (fp == NULL)
-		return 0;
-	while (!picked && mcNextEntry(fp, &key, &value))
-	{
-		if (strcmp(key, "picked") == 0)
-		{
-			mcCopy(buf, maxlen, value);
-			picked = 1;
-		}
-	}
-	fclose(fp);
-	return picked;
+	return mcFindEntry("picked", 0, buf, maxlen);
 }
