@@ -8,7 +8,7 @@ namespace PELLEFENNETHook
 	{
 		public override MC_RETURN Init(int param)
 		{
-			return 0;
+			return MC_RETURN.MC_NOERROR;
 		}
 
 		public override MC_RETURN Run(int param)
@@ -28,7 +28,7 @@ namespace PELLEFENNETHook
 					System.Windows.Forms.MessageBox.Show(strMessage.ToString());
 					if(nResult > 0)
 					{
-						return (MC_RETURN)1;
+						return MC_RETURN.MC_ERROR;
 					}
 				}
 
@@ -41,14 +41,14 @@ namespace PELLEFENNETHook
 			{
 				errorText = string.Format("PELLEFEN Exception - {0}\n{1}", e.Message, e.StackTrace);
 				System.Windows.Forms.MessageBox.Show(errorText, "PELLEFEN Exception");
-				return (MC_RETURN)1;
+				return MC_RETURN.MC_ERROR;
 			}
-			return 0;
+			return MC_RETURN.MC_NOERROR;
 		}
 
 		public override MC_RETURN Close(int param)
 		{
-			return 0;
+			return MC_RETURN.MC_NOERROR;
 		}
 	} //public class PELLEFEN : Mastercam.CMCNETApp
 }
