@@ -209,7 +209,6 @@ namespace TorveVia
 
             InitializeComponent();
 
-            System.Windows.Forms.Form UseToolDlg = new System.Windows.Forms.Form();
             folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
 
             classVcHookDll.vcGetNativeText("mcDialogTitle:PELLEFEN Mastercam Interface", SetupTemplate);
@@ -1386,7 +1385,7 @@ namespace TorveVia
 
         private void buttonOptions_Click(object sender, System.EventArgs e)
         {
-            System.Windows.Forms.Form UseToolDlg = new MCPellefen2.Form2();
+            new MCPellefen2.Form2();
         }
 
         private void buttonAdd_Click(object sender, System.EventArgs e)

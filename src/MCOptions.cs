@@ -35,8 +35,6 @@ namespace MCPellefen2
 
 			System.Text.StringBuilder sId = new System.Text.StringBuilder(1024);
 
-			Form dialog1 = new Form();
-
 			//dialog title
 			classVcHookDll.vcGetNativeText("mcOptionsDialogTitle:Options", sId);
 			this.Text = sId.ToString();
