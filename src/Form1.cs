@@ -62,7 +62,7 @@ namespace TorveVia
         private System.Windows.Forms.CheckBox checkBoxRetainSetups;
         private System.Windows.Forms.Label labelTableName;
         private System.Windows.Forms.ComboBox comboBoxTableName;
-        private System.Windows.Forms.Label labelReisterNum;
+        private System.Windows.Forms.Label labelRegisterNum;
         private System.Windows.Forms.TextBox textBoxRegisterNum;
         private System.Windows.Forms.GroupBox groupBoxGCodeTable;
         private System.Windows.Forms.Label labelPartSTLFile;
@@ -183,17 +183,17 @@ namespace TorveVia
 
         private void loadOps()
         {
-            StringBuilder MachOp = new StringBuilder(1024);
-            int getoption;
+            StringBuilder machineGroup = new StringBuilder(1024);
+            int initFlag;
 
             form_init = true;
             listBoxOperations.BeginUpdate();
             listBoxOperations.Items.Clear();
-            getoption = 1;
-            while (classVcHookDll.vcGetNextMachineGroup(MachOp, MachOp.Capacity, getoption) > 0)
+            initFlag = 1;
+            while (classVcHookDll.vcGetNextMachineGroup(machineGroup, machineGroup.Capacity, initFlag) > 0)
             {
-                getoption = 0;
-                listBoxOperations.Items.Add(MachOp.ToString());
+                initFlag = 0;
+                listBoxOperations.Items.Add(machineGroup.ToString());
             }
             if (listBoxOperations.Items.Count > 0)
             {
@@ -258,7 +258,7 @@ namespace TorveVia
             classVcHookDll.vcGetNativeText("mcTableName:Table Name", SetupTemplate);
             labelTableName.Text = SetupTemplate.ToString();
             classVcHookDll.vcGetNativeText("mcRegisterNum:Register", SetupTemplate);
-            labelReisterNum.Text = SetupTemplate.ToString();
+            labelRegisterNum.Text = SetupTemplate.ToString();
             classVcHookDll.vcGetNativeText("mcProgramZeroFrom:Program Zero From", SetupTemplate);
             this.labelProgramZeroFrom.Text = SetupTemplate.ToString();
             classVcHookDll.vcGetNativeText("mcProgramZeroTo:Program Zero To", SetupTemplate);
@@ -470,7 +470,7 @@ namespace TorveVia
             this.checkBoxRetainSetups = new System.Windows.Forms.CheckBox();
             this.labelTableName = new System.Windows.Forms.Label();
             this.comboBoxTableName = new System.Windows.Forms.ComboBox();
-            this.labelReisterNum = new System.Windows.Forms.Label();
+            this.labelRegisterNum = new System.Windows.Forms.Label();
             this.textBoxRegisterNum = new System.Windows.Forms.TextBox();
             this.groupBoxGCodeTable = new System.Windows.Forms.GroupBox();
             this.comboBoxProgramZeroTo = new System.Windows.Forms.ComboBox();
@@ -931,14 +931,14 @@ namespace TorveVia
             this.comboBoxTableName.Size = new System.Drawing.Size(138, 21);
             this.comboBoxTableName.TabIndex = 22;
             // 
-            // labelReisterNum
+            // labelRegisterNum
             // 
-            this.labelReisterNum.AutoSize = true;
-            this.labelReisterNum.Location = new System.Drawing.Point(6, 57);
-            this.labelReisterNum.Name = "labelReisterNum";
-            this.labelReisterNum.Size = new System.Drawing.Size(46, 13);
-            this.labelReisterNum.TabIndex = 53;
-            this.labelReisterNum.Text = "Register";
+            this.labelRegisterNum.AutoSize = true;
+            this.labelRegisterNum.Location = new System.Drawing.Point(6, 57);
+            this.labelRegisterNum.Name = "labelRegisterNum";
+            this.labelRegisterNum.Size = new System.Drawing.Size(46, 13);
+            this.labelRegisterNum.TabIndex = 53;
+            this.labelRegisterNum.Text = "Register";
             // 
             // textBoxRegisterNum
             // 
@@ -959,7 +959,7 @@ namespace TorveVia
             this.groupBoxGCodeTable.Controls.Add(this.textBoxRegisterNum);
             this.groupBoxGCodeTable.Controls.Add(this.labelTableName);
             this.groupBoxGCodeTable.Controls.Add(this.labelProgramZeroTo);
-            this.groupBoxGCodeTable.Controls.Add(this.labelReisterNum);
+            this.groupBoxGCodeTable.Controls.Add(this.labelRegisterNum);
             this.groupBoxGCodeTable.Controls.Add(this.labelProgramZeroFrom);
             this.groupBoxGCodeTable.Location = new System.Drawing.Point(103, 511);
             this.groupBoxGCodeTable.Name = "groupBoxGCodeTable";
@@ -1417,7 +1417,7 @@ namespace TorveVia
         {
             int i;
             int NumOps;
-            int CursorState;
+            int result;
             StringBuilder buf = new StringBuilder(1024);
             System.Windows.Forms.Cursor SaveCursor;
 
@@ -1441,10 +1441,10 @@ namespace TorveVia
                 }
             }
             
-            CursorState = classVcHookDll.vcOutputProjectFiles(SelectedOps, buf);
+            result = classVcHookDll.vcOutputProjectFiles(SelectedOps, buf);
 
             Cursor = SaveCursor;
-            if (CursorState != 0)
+            if (result != 0)
             {
                 System.Windows.Forms.MessageBox.Show(buf.ToString());
             }
@@ -1463,15 +1463,15 @@ namespace TorveVia
 
         private void buttonBrowseModelCsys_Click(object sender, System.EventArgs e)
         {
-            StringBuilder libPath = new StringBuilder(1024);
+            StringBuilder modelCsys = new StringBuilder(1024);
 
-            classVcHookDll.vcGetNativeText("mcModelCsys:Model Csys", libPath);
-            string labelModelCsysString = libPath.ToString() + " ";
-            int result = classVcHookDll.vcBrowseModelCsys(libPath, libPath.Capacity);
+            classVcHookDll.vcGetNativeText("mcModelCsys:Model Csys", modelCsys);
+            string labelModelCsysString = modelCsys.ToString() + " ";
+            int result = classVcHookDll.vcBrowseModelCsys(modelCsys, modelCsys.Capacity);
 
             if (result != 0)
             {
-                this.labelModelCsys.Text = labelModelCsysString + libPath.ToString();
+                this.labelModelCsys.Text = labelModelCsysString + modelCsys.ToString();
             }
         }
 
