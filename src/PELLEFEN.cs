@@ -89,8 +89,6 @@ public class       classVcHookDll
   public static extern void vcSetOperationIndex (int ival);
   [DllImport("PellefenSupport.dll")]
   public static extern int  vcInitComponentList();
-  [DllImport("PellefenSupport.dll", EntryPoint = "vcGetComponent")]
-  public static extern void vcGetNextMachineGroup(int idx, StringBuilder buf, int maxlen);
   [DllImport("PellefenSupport.dll")]
   public static extern void vcGetComponent(int idx, StringBuilder buf, int maxlen);
   [DllImport("PellefenSupport.dll")]

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -73,7 +72,7 @@ namespace PellefenTests
 		{
 			string template = Path.Combine(WorkDir, "mill.usr");
 			File.WriteAllText(template, "machine mill3x\ncomponent Base\ncomponent Fixture attach\ncomponent Stock attach\ncsys G54\ncsys Work Zero\n");
-			string[] shown = new string[3];
+			string[] shown = new string[2];
 			Dialogs.Run(
 				f =>
 				{
@@ -98,18 +97,10 @@ namespace PellefenTests
 				f =>
 				{
 					shown[0] = Lists(f) + Dialogs.Get<CheckBox>(f, "checkBoxUseTools").Enabled + Dialogs.Get<CheckBox>(f, "checkBoxUseViews").Enabled;
-					int numComps = classVcHookDll.vcInitComponentList();
-					for (int i = 0; i < numComps; i++)
-					{
-						StringBuilder temp = new StringBuilder(256);
-						classVcHookDll.vcGetNextMachineGroup(i, temp, temp.Capacity);
-						shown[2] += temp + ";";
-					}
 					Dialogs.Click(f, "buttonCancel");
 				});
 			Assert.Equal("Base;Fixture;Stock;Fixture;Stock;G54;Work Zero;TrueTrue", shown[0]);
 			Assert.Equal("FalseFalse", shown[1]);
-			Assert.Equal("Base;Fixture;Stock;", shown[2]);
 		}
 
 		[Fact]
