@@ -32,10 +32,15 @@ namespace PELLEFENNETHook
 					}
 				}
 
-				new TorveVia.Form1();
-
-				//free Mastercam resource file memory
-				classVcHookDll.vcFreeMem();
+				try
+				{
+					new TorveVia.Form1();
+				}
+				finally
+				{
+					//free Mastercam resource file memory
+					classVcHookDll.vcFreeMem();
+				}
 			}
 			catch(Exception e)
 			{
